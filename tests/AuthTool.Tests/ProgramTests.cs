@@ -11,6 +11,8 @@ namespace Ctrip.Mobile.ServiceTool.Tests
     /// </summary>
     public class ProgramTests
     {
+        private const string KeyAndDone = "^key: [0-9A-F]{64}\r?\nDone!";
+
         private static string Run(params string[] args)
         {
             ProcessStartInfo start = new ProcessStartInfo("dotnet")
@@ -40,8 +42,8 @@ namespace Ctrip.Mobile.ServiceTool.Tests
             string first = Run("genkey");
             string second = Run("genkey");
 
-            Assert.Matches(new Regex("^key: [0-9A-F]{64}\r?\nDone!"), first);
-            Assert.Matches(new Regex("^key: [0-9A-F]{64}\r?\nDone!"), second);
+            Assert.Matches(KeyAndDone, first);
+            Assert.Matches(KeyAndDone, second);
             Assert.NotEqual(first, second);
         }
 
@@ -71,7 +73,7 @@ namespace Ctrip.Mobile.ServiceTool.Tests
         [Fact]
         public void VerbsAreCaseInsensitive()
         {
-            Assert.Matches(new Regex("^key: [0-9A-F]{64}\r?\nDone!"), Run("GenKey"));
+            Assert.Matches(KeyAndDone, Run("GenKey"));
         }
 
         [Theory]
